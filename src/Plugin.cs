@@ -58,7 +58,7 @@ namespace PoorlyTranslatedGungoDeluxe
 
         [HarmonyPatch(typeof(BraveResources), nameof(BraveResources.Load), new Type[] { typeof(string), typeof(Type), typeof(string) })]
         [HarmonyPrefix]
-        public static bool ReplaceFile(ref UnityEngine.Object __result, string path)
+        public static bool ReplaceFile(ref Object __result, string path)
         {
             if (path == "strings/english_items/ui")
             {
